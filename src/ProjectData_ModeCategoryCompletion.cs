@@ -1,0 +1,6 @@
+public class ProjectData_ModeCategoryCompletion {
+    /// <summary>
+    /// The furthest unlocked category tab.
+    /// </summary>
+    public EModeCategory lastUnlockedModeCategory;
+}

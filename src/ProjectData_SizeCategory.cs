@@ -1,0 +1,6 @@
+/// <summary>
+/// The selected size category.
+/// </summary>
+public class ProjectData_SizeCategory {
+    public ESizeCategory sizeCategory;
+}

@@ -1,0 +1,6 @@
+using System;
+
+[Serializable]
+public class RecordableCheckBox_Description : RecordableField_Description {
+    public bool check;
+}

@@ -1,0 +1,6 @@
+using System;
+
+[Serializable]
+public class RecordableDropDownList_Description : RecordableField_Description {
+    public string selectedItemName;
+}

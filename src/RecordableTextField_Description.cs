@@ -1,0 +1,6 @@
+using System;
+
+[Serializable]
+public class RecordableTextField_Description : RecordableField_Description {
+    public string text;
+}
