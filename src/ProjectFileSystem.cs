@@ -42,7 +42,8 @@ public static class ProjectFileSystem
 
     public static string Import(string a_oSourcePath)
     {
-        string t_oProjectFileName = string.Empty;
+        string t_oProjectFileName = GenerateUniqueFileName();
+        Write(t_oProjectFileName, File.ReadAllText(a_oSourcePath));
         return t_oProjectFileName;
     }
 

@@ -1,0 +1,5 @@
+public enum EAccessoryDimensionType
+{
+    IntRange,
+    Range
+}

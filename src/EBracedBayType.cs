@@ -1,0 +1,6 @@
+public enum EBracedBayType
+{
+    Cross,
+    Left,
+    Right
+}

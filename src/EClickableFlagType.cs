@@ -1,0 +1,5 @@
+public enum EClickableFlagType
+{
+    SelectedFlag,
+    FlagSelector
+}

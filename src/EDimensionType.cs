@@ -1,0 +1,6 @@
+public enum EDimensionType
+{
+    Width,
+    Length,
+    Height
+}

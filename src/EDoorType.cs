@@ -1,0 +1,5 @@
+public enum EDoorType
+{
+    SingleDoor,
+    DoubleDoor
+}

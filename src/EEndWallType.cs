@@ -1,0 +1,5 @@
+public enum EEndWallType
+{
+    Front,
+    Back
+}

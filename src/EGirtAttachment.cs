@@ -1,0 +1,5 @@
+public enum EGirtAttachment
+{
+    Bottom,
+    Top
+}

@@ -1,0 +1,11 @@
+public enum EModeCategory
+{
+    Undefined = -1,
+    Splash,
+    Project,
+    Location,
+    Dimensions,
+    SubSurface,
+    Configuration,
+    Structure
+}

@@ -1,0 +1,6 @@
+public enum EPaintType
+{
+    Standard,
+    Metallic,
+    Matt
+}

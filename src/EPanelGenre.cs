@@ -1,0 +1,5 @@
+public enum EPanelGenre
+{
+    Roof = 0,
+    Wall = 1
+}

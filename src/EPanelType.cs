@@ -1,0 +1,6 @@
+public enum EPanelType
+{
+    Default,
+    LPA,
+    POLAR
+}

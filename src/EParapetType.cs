@@ -1,0 +1,6 @@
+public enum EParapetType
+{
+    WithParapet,
+    WithoutParapet,
+    OptionalParapet
+}

@@ -1,0 +1,5 @@
+public enum ERoofType
+{
+    SinglePitch,
+    DoublePitch
+}

@@ -1,0 +1,9 @@
+public enum ESizeCategory
+{
+    S,
+    M,
+    L,
+    XL,
+    XXL,
+    XXXL
+}

@@ -1,0 +1,9 @@
+public enum ESurface
+{
+    Front,
+    Left,
+    Back,
+    Right,
+    RoofLeft,
+    RoofRight
+}

@@ -1,0 +1,7 @@
+public enum ESurfaceType
+{
+    EndWall,
+    SideWall,
+    Roof,
+    Count
+}
