@@ -33,6 +33,8 @@ public class ClickableFlag : MonoBehaviour
     public void SetFlag(string a_oLanguageCode)
     {
         m_oLanguageCode = a_oLanguageCode;
+        // Named after its role and language, e.g. FlagSelector_hu, so each clone can be told apart.
+        name = m_eClickableFlagType + "_" + a_oLanguageCode;
         GetComponent<Renderer>().material.mainTexture = Resources.Load("Flag_" + a_oLanguageCode) as Texture2D;
     }
 
