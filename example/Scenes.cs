@@ -18,10 +18,13 @@ public static class Scenes
     #region Execution order
     static void SetExecutionOrder()
     {
-        // The parameter containers first: the loader fills them, and ColorPalettes asks ColorItems.
+        // The loader fills the parameter containers, then they read what it loaded in their Awake;
+        // only the colour items and palettes come first, as other containers ask them while loading.
         foreach (Type l_oType in typeof(XmlParametersContainer).Assembly.GetTypes())
             if (l_oType.IsSubclassOf(typeof(XmlParametersContainer)) && !l_oType.IsAbstract)
-                Player.ExecutionOrder[l_oType] = -300;
+                Player.ExecutionOrder[l_oType] = -150;
+        Player.ExecutionOrder[typeof(Parameters_ColorItems)] = -300;
+        Player.ExecutionOrder[typeof(Parameters_ColorPalettes)] = -300;
         Player.ExecutionOrder[typeof(XmlParametersLoader)] = -200;
 
         // Singletons whose Instance other components read in their Awake.
