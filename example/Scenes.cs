@@ -141,6 +141,8 @@ public static class Scenes
         l_rViewEnd.localPosition = new Vector3(-30f, 30f, -80f);
         l_rViewEnd.localRotation = Quaternion.Euler(20f, 20f, 0f);
         var l_oViewPoint = Add<CameraViewPoint>("DimensionViewPoint", l_oViewPointAnchor);
+        l_oViewPoint.transform.localPosition = l_rViewBegin.localPosition;
+        l_oViewPoint.transform.localRotation = l_rViewBegin.localRotation;
         var l_oAdaptView = l_oViewPoint.gameObject.AddComponent<DimensionViewPoint_AdaptViewToDimension>();
         l_oAdaptView.viewPointBegin = l_rViewBegin;
         l_oAdaptView.viewPointEnd = l_rViewEnd;

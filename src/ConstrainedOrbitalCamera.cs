@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps this object's distance to the target within [DistanceFromTargetMin, DistanceFromTargetMax],
+/// In orbital mode, keeps this object's distance to the target within [DistanceFromTargetMin, DistanceFromTargetMax],
 /// moving it along the line to the target.
 /// </summary>
 [AddComponentMenu("PrivozaSmallBuildings/OrbitalMode/ConstrainedOrbitalCamera")]
@@ -28,6 +28,30 @@ public class ConstrainedOrbitalCamera : MonoBehaviour
 	#region Private
 	[SerializeField] float m_fDistanceFromTargetMin = 5.0f;
 	[SerializeField] float m_fDistanceFromTargetMax = 100.0f;
+
+	// The constraint holds in orbital mode only, so it never pulls the camera off a view point.
+	void Awake()
+	{
+		ModeManager.onOrbitalModeBegin += OnOrbitalModeBegin;
+		ModeManager.onOrbitalModeEnd += OnOrbitalModeEnd;
+		enabled = false;
+	}
+
+	void OnDestroy()
+	{
+		ModeManager.onOrbitalModeBegin -= OnOrbitalModeBegin;
+		ModeManager.onOrbitalModeEnd -= OnOrbitalModeEnd;
+	}
+
+	void OnOrbitalModeBegin()
+	{
+		enabled = true;
+	}
+
+	void OnOrbitalModeEnd()
+	{
+		enabled = false;
+	}
 
 	void LateUpdate()
 	{
