@@ -2,18 +2,15 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class gkAlphaTransition_RendererMaterial : gkFloatInterpolation
+public class gkAlphaTransition_RendererMaterial : gkAlphaTransition<Renderer>
 {
-    List<Renderer> m_oRenderers;
     bool m_bEnableRenderersWhileVisible;
 
     // a_bEnableRenderersWhileVisible: renderers are enabled only while alpha > 0. a_bManageActivation: see gkFloatInterpolation.
     public static gkAlphaTransition_RendererMaterial CreateTransition(List<Renderer> a_rRenderers, bool a_bEnableRenderersWhileVisible, GameObject a_rGameObject, bool a_bManageActivation = false)
     {
-        var l_oTransition = a_rGameObject.AddComponent<gkAlphaTransition_RendererMaterial>();
-        l_oTransition.m_oRenderers = a_rRenderers;
+        var l_oTransition = Create<gkAlphaTransition_RendererMaterial>(a_rRenderers, a_rGameObject, a_bManageActivation);
         l_oTransition.m_bEnableRenderersWhileVisible = a_bEnableRenderersWhileVisible;
-        l_oTransition.m_bManageActivation = a_bManageActivation;
         return l_oTransition;
     }
 
@@ -22,14 +19,11 @@ public class gkAlphaTransition_RendererMaterial : gkFloatInterpolation
         return CreateTransition(new List<Renderer> { a_rRenderer }, a_bEnableRenderersWhileVisible, a_rGameObject, a_bManageActivation);
     }
 
-    protected override void ApplyValue(float a_fValue)
+    protected override Color GetColor(Renderer a_rTarget) { return a_rTarget.material.color; }
+
+    protected override void SetColor(Renderer a_rTarget, Color a_oColor)
     {
-        foreach (Renderer l_rRenderer in m_oRenderers)
-        {
-            Color l_oColor = l_rRenderer.material.color;
-            l_oColor.a = a_fValue;
-            l_rRenderer.material.color = l_oColor;
-            if (m_bEnableRenderersWhileVisible) l_rRenderer.enabled = a_fValue > 0f;
-        }
+        a_rTarget.material.color = a_oColor;
+        if (m_bEnableRenderersWhileVisible) a_rTarget.enabled = a_oColor.a > 0f;
     }
 }

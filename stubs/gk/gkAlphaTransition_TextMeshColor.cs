@@ -2,25 +2,14 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class gkAlphaTransition_TextMeshColor : gkFloatInterpolation
+public class gkAlphaTransition_TextMeshColor : gkAlphaTransition<gkTextMeshColor>
 {
-    List<gkTextMeshColor> m_oTargets;
-
     public static gkAlphaTransition_TextMeshColor CreateTransition(List<gkTextMeshColor> a_rTargets, GameObject a_rGameObject, bool a_bManageActivation)
     {
-        var l_oTransition = a_rGameObject.AddComponent<gkAlphaTransition_TextMeshColor>();
-        l_oTransition.m_oTargets = a_rTargets;
-        l_oTransition.m_bManageActivation = a_bManageActivation;
-        return l_oTransition;
+        return Create<gkAlphaTransition_TextMeshColor>(a_rTargets, a_rGameObject, a_bManageActivation);
     }
 
-    protected override void ApplyValue(float a_fValue)
-    {
-        foreach (gkTextMeshColor l_rTarget in m_oTargets)
-        {
-            Color l_oColor = l_rTarget.color;
-            l_oColor.a = a_fValue;
-            l_rTarget.color = l_oColor;
-        }
-    }
+    protected override Color GetColor(gkTextMeshColor a_rTarget) { return a_rTarget.color; }
+
+    protected override void SetColor(gkTextMeshColor a_rTarget, Color a_oColor) { a_rTarget.color = a_oColor; }
 }

@@ -2,25 +2,14 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class gkAlphaTransition_Uni2DSpriteVertexColor : gkFloatInterpolation
+public class gkAlphaTransition_Uni2DSpriteVertexColor : gkAlphaTransition<Uni2DSprite>
 {
-    List<Uni2DSprite> m_oTargets;
-
     public static gkAlphaTransition_Uni2DSpriteVertexColor CreateTransition(List<Uni2DSprite> a_rTargets, GameObject a_rGameObject, bool a_bManageActivation)
     {
-        var l_oTransition = a_rGameObject.AddComponent<gkAlphaTransition_Uni2DSpriteVertexColor>();
-        l_oTransition.m_oTargets = a_rTargets;
-        l_oTransition.m_bManageActivation = a_bManageActivation;
-        return l_oTransition;
+        return Create<gkAlphaTransition_Uni2DSpriteVertexColor>(a_rTargets, a_rGameObject, a_bManageActivation);
     }
 
-    protected override void ApplyValue(float a_fValue)
-    {
-        foreach (Uni2DSprite l_rTarget in m_oTargets)
-        {
-            Color l_oColor = l_rTarget.VertexColor;
-            l_oColor.a = a_fValue;
-            l_rTarget.VertexColor = l_oColor;
-        }
-    }
+    protected override Color GetColor(Uni2DSprite a_rTarget) { return a_rTarget.VertexColor; }
+
+    protected override void SetColor(Uni2DSprite a_rTarget, Color a_oColor) { a_rTarget.VertexColor = a_oColor; }
 }

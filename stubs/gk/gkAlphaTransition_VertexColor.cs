@@ -2,25 +2,14 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class gkAlphaTransition_VertexColor : gkFloatInterpolation
+public class gkAlphaTransition_VertexColor : gkAlphaTransition<gkVertexColor>
 {
-    List<gkVertexColor> m_oTargets;
-
     public static gkAlphaTransition_VertexColor CreateTransition(List<gkVertexColor> a_rTargets, GameObject a_rGameObject, bool a_bManageActivation)
     {
-        var l_oTransition = a_rGameObject.AddComponent<gkAlphaTransition_VertexColor>();
-        l_oTransition.m_oTargets = a_rTargets;
-        l_oTransition.m_bManageActivation = a_bManageActivation;
-        return l_oTransition;
+        return Create<gkAlphaTransition_VertexColor>(a_rTargets, a_rGameObject, a_bManageActivation);
     }
 
-    protected override void ApplyValue(float a_fValue)
-    {
-        foreach (gkVertexColor l_rTarget in m_oTargets)
-        {
-            Color l_oColor = l_rTarget.VertexColor;
-            l_oColor.a = a_fValue;
-            l_rTarget.VertexColor = l_oColor;
-        }
-    }
+    protected override Color GetColor(gkVertexColor a_rTarget) { return a_rTarget.VertexColor; }
+
+    protected override void SetColor(gkVertexColor a_rTarget, Color a_oColor) { a_rTarget.VertexColor = a_oColor; }
 }
