@@ -17,6 +17,7 @@ public class CameraManager : MonoBehaviour
 		if (ms_oInstance == null)
 		{
 			ms_oInstance = this;
+			ModeManager.onOrbitalModeBegin += OnOrbitalModeBegin;
 		}
 		else
 		{
@@ -30,7 +31,8 @@ public class CameraManager : MonoBehaviour
 	/// <summary>
 	/// Moves the camera from its current pose to the view point's pose over the duration; a zero
 	/// duration places it at once. A request for the view point already being reached does not
-	/// restart the move unless forced.
+	/// restart the move unless forced. Once reached, the camera stays on the view point while it
+	/// moves, until orbital mode begins.
 	/// </summary>
 	public void GoToViewPoint(CameraViewPoint a_rViewPoint, float a_fDuration, bool a_bForce = false)
 	{
@@ -62,17 +64,29 @@ public class CameraManager : MonoBehaviour
 	float m_fElapsedTime;
 	bool m_bMoving;
 
+	void OnDestroy()
+	{
+		ModeManager.onOrbitalModeBegin -= OnOrbitalModeBegin;
+	}
+
+	// The orbital constraint holds the camera from then on.
+	void OnOrbitalModeBegin()
+	{
+		m_rTargetViewPoint = null;
+		m_bMoving = false;
+	}
+
 	void Update()
 	{
-		if (m_bMoving)
+		if (m_rTargetViewPoint != null)
 		{
 			UpdateMove(Time.deltaTime);
 		}
 	}
 
 	/// <summary>
-	/// The target pose is read every frame, so a view point that moves during the transition is
-	/// still reached at the end.
+	/// The target pose is read every frame, so a view point that moves during or after the
+	/// transition is followed.
 	/// </summary>
 	void UpdateMove(float a_fDeltaTime)
 	{

@@ -66,6 +66,8 @@ public class DimensionTests
         Assert.Equal(ERoofType.SinglePitch, Building.RoofType);
         Assert.True(Shown("WidthButtons") && Shown("WidthSliderBar") && Shown("HeightSliderBar"));
         Assert.False(Shown("ParapetButtonOn"));
+        Slide("LengthSlider", 1f);
+        l_oViews.Add(("camera following the view point as L grows", l_rView.transform.position, l_rCamera.position));
 
         Select(ESizeCategory.XXXL);
         Assert.Equal(Category.width, Building.Width);
