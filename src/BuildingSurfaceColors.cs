@@ -15,6 +15,13 @@ public class BuildingSurfaceColors : SelectableColors
         // The filter flag is ignored; the full list is always returned.
         return Parameters_BuildingSurfaces.Instance.GetColorParametersList();
     }
+
+    // The slots are set up from the loaded parameters when the scene starts; a project load sets
+    // them again.
+    protected override void OnInitializeAccessoryComponent()
+    {
+        DoInitialize();
+    }
     #endregion
 
     #region API

@@ -72,8 +72,7 @@ public class SurfaceTests
     {
         World.Configurator(EModeCategory.Configuration);
         BuildingSurfaceColors l_rColors = BuildingSurfaceColors.Instance;
-        l_rColors.DoInitialize();
-        // Slots: roof, gutter, wall, each starting on its palette's first colour.
+        // Slots, set up when the scene starts: roof, gutter, wall, each on its palette's first colour.
         List<ColorsParameters> l_oSlots = Parameters_BuildingSurfaces.Instance.GetColorParametersList();
         Assert.EndsWith("_Roof", l_oSlots[0].colorPaletteName);
         Assert.Equal("Gutter", l_oSlots[1].colorPaletteName);
@@ -106,7 +105,6 @@ public class SurfaceTests
     {
         World.Configurator(EModeCategory.Configuration);
         BuildingSurfaceColors l_rColors = BuildingSurfaceColors.Instance;
-        l_rColors.DoInitialize();
         List<ColorItem> l_oWall = Parameters_ColorPalettes.Instance.GetColorPalette(Parameters_BuildingSurfaces.Instance.GetColorParametersList()[2].colorPaletteName).ColorItemList;
         int l_iCount = l_oWall.Count;
         int l_iChanges = 0;
