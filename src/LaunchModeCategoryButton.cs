@@ -18,6 +18,7 @@ public class LaunchModeCategoryButton : MonoBehaviour
 	{
 		button.onClick += OnClick;
 		ModeManager.onLaunchModeCategory += OnLaunchModeCategory;
+		ProjectCategoryTabs.onUnlockModeCategory += OnLaunchModeCategory;
 		LockButton();
 	}
 	
@@ -25,6 +26,7 @@ public class LaunchModeCategoryButton : MonoBehaviour
 	{
 		button.onClick -= OnClick;
 		ModeManager.onLaunchModeCategory -= OnLaunchModeCategory;
+		ProjectCategoryTabs.onUnlockModeCategory -= OnLaunchModeCategory;
 	}
 	
 	void OnClick()

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -7,12 +8,22 @@ using UnityEngine;
 [AddComponentMenu("PrivozaSmallBuildings/Modes/ProjectCategoryTabs")]
 public class ProjectCategoryTabs : MonoBehaviour
 {
+    // Raised when the furthest category is set directly, with the new and the previous one, so
+    // the tabs unlock as if that category had been launched.
+    public static Action<EModeCategory, EModeCategory> onUnlockModeCategory;
+
     private EModeCategory m_eLastUnlockedModeCategory = EModeCategory.Undefined;
 
     public EModeCategory LastUnlockedModeCategory
     {
         get { return m_eLastUnlockedModeCategory; }
-        set { m_eLastUnlockedModeCategory = value; }
+        set
+        {
+            EModeCategory l_ePreviousModeCategory = m_eLastUnlockedModeCategory;
+            m_eLastUnlockedModeCategory = value;
+            if (onUnlockModeCategory != null)
+                onUnlockModeCategory(value, l_ePreviousModeCategory);
+        }
     }
 
     #region MonoBehaviour interface

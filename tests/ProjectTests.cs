@@ -57,6 +57,10 @@ public class ProjectTests
         Assert.Equal(1, World.Get<SelectSlopeButton>("SelectSlopeButton").SlopeIndex);
         Assert.Equal(new List<int> { 1, 2, 3 }, BuildingSurfaceColors.Instance.ColorValueIndices);
         Assert.Equal(EModeCategory.Configuration, World.Get<ProjectCategoryTabs>().LastUnlockedModeCategory);
+        Assert.True(World.Get<gkButton>("Tab_Configuration").enabled);
+        Assert.False(World.Get<gkButton>("Tab_Structure").enabled);
+        World.Click("Tab_SubSurface");
+        Assert.Equal(EModeCategory.SubSurface, World.Get<ModeManager>().ModeCategory);
         Assert.Equal("Hay store", World.Get<TextField>("ProjectDescriptionField").Text);
         Assert.True(World.Get<CheckBox>("InsulationCheckBox").Check);
         AccessorySave l_oDoor = Assert.Single(AccessoryLayer.Instance.AccessorySaves);
