@@ -194,13 +194,13 @@ public class Parameters_BaySpacing : XmlParametersContainer
     int ComputeMinimalPossibleSideWallBayCount()
     {
         //Minimal possible number of bays is when the bay spacings are HIGHEST possible, aside from the two extremity bays which are symmetricaly same different
-        return Mathf.CeilToInt(InnerSideBaysTotalLength / MaximumSideWallBaySpacing) + 2;
+        return Mathf.CeilToInt(InnerSideBaysTotalLength / MaximumSideWallBaySpacing - 0.001f) + 2;
     }
 
     int ComputeMaximalPossibleSideWallBayCount()
     {
         //Maximal possible number of bays is when the bay spacings are SMALLEST possible, aside from the two extremity bays which are symmetricaly same different
-        return Mathf.FloorToInt(InnerSideBaysTotalLength / MinimumSideWallBaySpacing) + 2;
+        return Mathf.FloorToInt(InnerSideBaysTotalLength / MinimumSideWallBaySpacing + 0.001f) + 2;
     }
 
     void ComputeEndWallBaySpacings()

@@ -169,13 +169,14 @@ public class BuildingTests
         Building.SideWallBayCount = 6;
         AssertSpacings(3.2f, 3.8f, 3.7f, 3.7f, 3.8f, 3.1f);
 
-        // S, 16 m: end bays of 3 m and 10 m of inner bays of 3 to 6 m: 4 or 5 bays.
-        Dimensions(ESizeCategory.S, 16f);
+        // S, 10.7 m: end bays of 5.4 and 5.3 m and no inner length but float noise: 2 bays only.
+        Dimensions(ESizeCategory.S, 10.7f);
         World.Get<ModeManager>().StartBaysEdition();
-        Building.SideWallBayCount = 99;
-        Assert.Equal(5, Building.SideWallBayCount);
+        Building.SideWallBayCount = 3;
+        World.Run(0.1f);
+        Assert.Equal(2, Building.SideWallBayCount);
         AssertSpacingsWithinRules();
-        Assert.Equal(16f, Building.Length, 3);
+        Assert.Equal(10.7f, Building.Length, 3);
     }
 
     [Fact]
