@@ -316,10 +316,20 @@ public static class Scenes
         l_oIconModel.size = 0.8f;
         l_oIconsGroup.accessoryIconModel = l_oIconModel;
         Add<AccessoryPositionAndSize>("AccessoryPositionAndSize", l_rSurfacePanel);
-        Add<BayCoordinatesLabelsAlignement>("BayCoordinatesLabelsAlignement", l_rSurfacePanel);
+        var l_oAlignement = Add<BayCoordinatesLabelsAlignement>("BayCoordinatesLabelsAlignement", l_rSurfacePanel);
         var l_oBayLabel = Text("BayCoordinatesLabel", l_rSurfacePanel, "").gameObject.AddComponent<BayCoordinatesLabel>();
         l_oBayLabel.valueLabelTextMesh = l_oBayLabel.GetComponent<gkTextMeshColor>();
         l_oBayLabel.cameraComponent = l_oCamera;
+        var l_oIconsGroups = Add<CreateAccessoryIconsGroupsOnSurfaceMode>("AccessoryIconsGroups", l_rSurfacePanel);
+        l_oIconsGroups.accessoryIconsGroupModel = l_oIconsGroup;
+        var l_eWalls = new[] { ESurfaceType.EndWall, ESurfaceType.SideWall };
+        l_oIconsGroups.accessoryGroups.AddRange(new[] {
+            Group("Doors", l_eWalls, "SingleDoor", "DoubleDoor", "SectionalDoor"),
+            Group("Windows", l_eWalls, "Window", "WindowRow", "Louvre"),
+            Group("Skylight", new[] { ESurfaceType.Roof }, "Skylight") });
+        var l_oBayLabels = Add<CreateBayCoordinatesLabelsOnSurfaceMode>("BayCoordinatesLabels", l_rSurfacePanel);
+        l_oBayLabels.bayCoordinatesLabelModel = l_oBayLabel;
+        l_oBayLabels.bayCoordinatesLabelsAlignement = l_oAlignement;
         var l_oQuit = Add<ButtonQuitSurfaceEdition>("ButtonQuitSurfaceEdition", l_oConfiguration.transform);
         l_oQuit.button = Button("QuitSurfaceEditionButton", l_oQuit.transform);
 
@@ -432,6 +442,15 @@ public static class Scenes
         l_oArrow.parameters.arrowHeadThickness = 0.4f;
         l_oArrow.parameters.arrowOffsetFromBorder = 1f;
         l_oArrow.parameters.valueLabelOffset = 0.5f;
+    }
+
+    /// <summary>An accessory group whose accessories may be placed on those surface types.</summary>
+    static AccessoryGroup Group(string a_oName, ESurfaceType[] a_eSurfaceTypes, params string[] a_oAccessoryNames)
+    {
+        var l_oGroup = new AccessoryGroup { groupName = a_oName };
+        foreach (string l_oAccessoryName in a_oAccessoryNames)
+            l_oGroup.accessoriesDefinitions.Add(new AccessoryDefinition { accessoryName = l_oAccessoryName, surfaceTypes = new List<ESurfaceType>(a_eSurfaceTypes) });
+        return l_oGroup;
     }
 
     /// <summary>Adds a ModeCategoryActivator that shows the GameObject only in that category.</summary>

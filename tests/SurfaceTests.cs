@@ -16,7 +16,8 @@ public class SurfaceTests
         return l_oAccessory;
     }
 
-    static string Text(string a_oName) => World.Get<TextMesh>(a_oName).text;
+    static List<T> Shown<T>() where T : Component => Player.AllGameObjects.Where(g => g.activeInHierarchy)
+        .Select(g => g.GetComponent<T>()).Where(c => c != null).ToList();
 
     [Fact]
     public void SurfaceModeOpensThePanelWithTheSurfaceIconsAndDrawsItsFramesUntilQuit()
@@ -40,16 +41,23 @@ public class SurfaceTests
         World.Run(0.5f);
         Assert.Equal(1f, l_rOpening.normalizedTime, 3);
 
-        // Only the accessories allowed on an end wall get an icon.
-        AccessoryIconsGroup l_rGroup = World.Get<AccessoryIconsGroup>();
-        AccessoryDefinition l_oDoor = new AccessoryDefinition { accessoryName = "SingleDoor", surfaceTypes = { ESurfaceType.EndWall, ESurfaceType.SideWall } };
-        AccessoryDefinition l_oSkylight = new AccessoryDefinition { accessoryName = "Skylight", surfaceTypes = { ESurfaceType.Roof } };
-        l_rGroup.Initialize(new AccessoryGroup { groupName = "Openings", accessoriesDefinitions = { l_oSkylight, l_oDoor } });
-        AccessoryIcon l_rIcon = Assert.Single(l_rGroup.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf)
-            .Select(t => t.GetComponent<AccessoryIcon>()), i => i != null);
-        Assert.Same(l_oDoor, l_rIcon.draggableObjectIcon.accessoryDefinition);
+        // A group for each accessory group with icons the end wall allows, one after the other: no Skylight.
+        List<AccessoryIconsGroup> l_oGroups = Shown<AccessoryIconsGroup>();
+        Assert.Equal(new[] { "Doors", "Windows" }, l_oGroups.Select(g => g.groupNameTextMesh.TextMesh.text));
+        Assert.True(l_oGroups[1].transform.localPosition.x > l_oGroups[0].transform.localPosition.x + l_oGroups[0].GroupSize);
+        AccessoryIcon l_rIcon = l_oGroups[0].transform.Cast<Transform>().Where(t => t.gameObject.activeSelf)
+            .Select(t => t.GetComponent<AccessoryIcon>()).First(i => i != null);
+        Assert.Equal("SingleDoor", l_rIcon.draggableObjectIcon.accessoryDefinition.AccessoryName);
         Assert.Equal("Single door", l_rIcon.accessoryNameTextMesh.GetComponent<TextMesh>().text);
-        Assert.Equal("Openings", Text("AccessoryGroupName"));
+        // A label at the bottom of the wall on each bay boundary, with its distance from the first edge.
+        List<BayCoordinatesLabel> l_oLabels = Shown<BayCoordinatesLabel>();
+        float l_fBoundary = 0f;
+        var l_oBoundaries = new List<float> { 0f };
+        foreach (BuildingSurfaceBay l_rBay in l_rFront.Bays.BayList)
+            l_oBoundaries.Add(l_fBoundary += l_rBay.bayLength);
+        Assert.Equal(l_rFront.Polygon.ComputeLocalWidth(), l_fBoundary, 3);
+        Assert.Equal(l_oBoundaries.Select(DimensionUtility.MetersToString_CentimetersPrecison), l_oLabels.Select(l => l.valueLabelTextMesh.TextMesh.text));
+        Assert.All(l_oLabels, l => Assert.Equal(0f, l_rFront.Origin.InverseTransformPoint(l.transform.position).y, 3));
 
         // The front's wall frames are drawn on its plane, and only in surface mode.
         List<Vector3> l_oSegments = WallFramesRenderer.Instance.DrawnSegments;
@@ -65,6 +73,8 @@ public class SurfaceTests
         Assert.True(l_rPanel.activeSelf);
         World.Run(1f);
         Assert.False(l_rPanel.activeSelf);
+        Assert.Empty(Shown<AccessoryIconsGroup>());
+        Assert.Empty(Shown<BayCoordinatesLabel>());
     }
 
     [Fact]
