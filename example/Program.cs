@@ -17,7 +17,6 @@ public static class Program
 
     public static void Main()
     {
-        CultureInfo.CurrentCulture = Invariant;
         Scenes.Register();
         Player.LoadScene(0);
         // The start: the logo plays and fades, scene 1 loads and its welcome screen fades in.

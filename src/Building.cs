@@ -99,7 +99,7 @@ public class BuildingSurfaces : BuildingShapeAndDimensionsAttribute
     protected override void Awake()
     {
         //Singleton mecanism
-        if (ms_oInstance != this)
+        if (ms_oInstance == null || !Application.isPlaying)
         {
             ms_oInstance = this;
         }

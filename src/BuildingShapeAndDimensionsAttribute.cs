@@ -65,6 +65,7 @@ public abstract class BuildingShapeAndDimensionsAttribute : MonoBehaviour
 
   protected virtual void Update()
   {
+    WatchForShapeAndDimensionsConnectionChange();
     // Edit mode loses delegate subscriptions on reload, so the handler is re-added whenever it is
     // found missing.
     if ( !Application.isPlaying &&
@@ -74,7 +75,6 @@ public abstract class BuildingShapeAndDimensionsAttribute : MonoBehaviour
       AddShapeOrDimensionChangeHandler( ShapeAndDimensions );
     }
 
-    WatchForShapeAndDimensionsConnectionChange();
     OnUpdate();
   }
 

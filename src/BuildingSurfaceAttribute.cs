@@ -98,9 +98,9 @@ public abstract class BuildingSurfaceAttribute : MonoBehaviour
 
         if ( surfaceTarget == null )
         {
-            // Clearing the target is treated as a change; OnConnectionToSurfaceTargetChange then
-            // reads surfaceTarget, which is null here.
-            if ( m_rLastSurfaceTarget != null )
+            // Clearing the target is a change while the last copy still resolves to a surface;
+            // OnConnectionToSurfaceTargetChange then records an empty copy.
+            if ( m_rLastSurfaceTarget != null && m_rLastSurfaceTarget.Surface != null )
             {
                 hasChanged = true;
             }
@@ -124,7 +124,7 @@ public abstract class BuildingSurfaceAttribute : MonoBehaviour
     {
         // Records the copy first, so the change is reported only once even if OnSurfaceChange
         // modifies the target.
-        surfaceTarget.CopyTo( m_rLastSurfaceTarget );
+        ( surfaceTarget ?? new BuildingSurfaceTarget() ).CopyTo( m_rLastSurfaceTarget );
 
         OnSurfaceChange();
     }

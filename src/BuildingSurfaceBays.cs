@@ -95,7 +95,8 @@ public class BuildingSurfaceBays : MonoBehaviour
                 return true;
             }
 
-            RecreateNullBay();
+            if (RecreateNullBay())
+                UpdateBays();
             return true;
         }
 
@@ -180,15 +181,16 @@ public class BuildingSurfaceBays : MonoBehaviour
 
     void SetSideWallBracedBays()
     {
-        // Needs at least two bays; the second bay, not the first, is cross-braced on side walls.
-        var oBayLeft = m_oBays[1];
+        // The second bay, not the first, is cross-braced on side walls; a single bay is braced
+        // itself.
+        var oBayLeft = m_oBays[Mathf.Min(1, m_oBays.Count - 1)];
         oBayLeft.Braced = true;
         oBayLeft.BracedBayType = EBracedBayType.Cross;
         if(BuildingShapeAndDimensions.Instance.Length > mc_fMinimumBuildingLengthForSecondSideWallBracedBay)
         {
             // With more than 30 of length, the second-to-last bay is braced too; with three bays
             // this is the same bay already braced.
-            var oBayRight = m_oBays[m_oBays.Count - 2];
+            var oBayRight = m_oBays[Mathf.Max(m_oBays.Count - 2, 0)];
             oBayRight.Braced = true;
             oBayRight.BracedBayType = EBracedBayType.Cross;
         }

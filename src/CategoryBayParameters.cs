@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 
 /// <summary>
@@ -33,7 +34,7 @@ public class CategoryBayParameters
                 SideWallBaySpacings oSideWall = oParameters.sideWallBaySpacings;
                 foreach (XmlNode iterValueNode in iterXmlNode.ChildNodes)
                 {
-                    float fValue = float.Parse(iterValueNode.InnerText);
+                    float fValue = float.Parse(iterValueNode.InnerText, CultureInfo.InvariantCulture);
                     switch (iterValueNode.Name)
                     {
                         case "BaySpacingMin": oSideWall.baySpacingMin = fValue; break;
@@ -48,7 +49,7 @@ public class CategoryBayParameters
             {
                 EndWallBaySpacings oEndWall = new EndWallBaySpacings();
                 foreach (string iterSpacingString in iterXmlNode.InnerText.Split('|'))
-                    oEndWall.baySpacingPattern.Add(float.Parse(iterSpacingString));
+                    oEndWall.baySpacingPattern.Add(float.Parse(iterSpacingString, CultureInfo.InvariantCulture));
                 oParameters.endWallBaySpacingsList.Add(oEndWall);
             }
         }

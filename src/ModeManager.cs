@@ -80,6 +80,7 @@ public class ModeManager : MonoBehaviour
 		if(m_eMode == EMode.Starting)
 		{
 			StopMode(m_eMode);
+			m_eMode = EMode.None;
 			LaunchModeCategory(EModeCategory.Project);
 		}
 	}

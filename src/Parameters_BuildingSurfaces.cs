@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -42,7 +43,7 @@ public class ColorsParameters
             }
             else if (oNodeName == "Opacity")
             {
-                oColorsParameters.opacity = float.Parse(iterXmlNode.InnerText);
+                oColorsParameters.opacity = float.Parse(iterXmlNode.InnerText, CultureInfo.InvariantCulture);
             }
         }
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -19,7 +20,7 @@ public class Parameters_Columns : XmlParametersContainer
     {
         if (a_rParameterXmlNode.Name == "ColumnWidth")
         {
-            columnWidth = float.Parse(a_rParameterXmlNode.InnerText);
+            columnWidth = float.Parse(a_rParameterXmlNode.InnerText, CultureInfo.InvariantCulture);
         }
         else
             return false;

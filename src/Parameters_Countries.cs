@@ -25,6 +25,16 @@ public class Parameters_Countries : XmlParametersContainer
         return m_oCountryByName[a_oCountryName].isoCode2;
     }
 
+    public override void BeforeParametersLoad(XmlNode a_rContainerXmlNode)
+    {
+        countries.Clear();
+    }
+
+    public override void AfterParametersLoad(XmlNode a_rContainerXmlNode)
+    {
+        FillDictionary();
+    }
+
     public override bool LoadParameter(XmlNode a_rParameterXmlNode)
     {
         if (a_rParameterXmlNode.Name == "Country")
@@ -55,13 +65,15 @@ public class Parameters_Countries : XmlParametersContainer
             return;
         }
 
-        // The lookups are filled only in Awake from the serialized list. Countries loaded
-        // afterwards are not added to them, and a duplicate name throws.
+        // The lookups are filled from the serialized list here and again after each load. A
+        // duplicate name throws.
         FillDictionary();
     }
 
     void FillDictionary()
     {
+        m_oCountryByName.Clear();
+        m_oCountryNames.Clear();
         foreach (Country iterCountry in countries)
         {
             m_oCountryByName.Add(iterCountry.countryName, iterCountry);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -17,7 +18,7 @@ public class Parameters_ForbiddenZone : XmlParametersContainer
     {
         if (a_rParameterXmlNode.Name == "AccessoryForbiddenZoneThickness")
         {
-            accessoryForbiddenZoneThickness = float.Parse(a_rParameterXmlNode.InnerText);
+            accessoryForbiddenZoneThickness = float.Parse(a_rParameterXmlNode.InnerText, CultureInfo.InvariantCulture);
         }
         else
             return false;

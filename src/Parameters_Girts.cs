@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -6,8 +7,8 @@ public class Parameters_Girts : XmlParametersContainer
 {
     #region Serializable fields
     /// <summary>
-    /// These are the defaults used when the XML omits a value. float.Parse uses the current
-    /// culture's decimal separator.
+    /// These are the defaults used when the XML omits a value. The XML's decimal separator is a
+    /// dot, whatever the current culture.
     /// </summary>
     public float startOffsetFromBaseBottom = 2.2f;
     public float endOffsetFromBaseTop = 0.5f;
@@ -29,27 +30,27 @@ public class Parameters_Girts : XmlParametersContainer
     {
         if (a_rParameterXmlNode.Name == "StartOffsetFromBaseBottom")
         {
-            startOffsetFromBaseBottom = float.Parse(a_rParameterXmlNode.InnerText);
+            startOffsetFromBaseBottom = float.Parse(a_rParameterXmlNode.InnerText, CultureInfo.InvariantCulture);
         }
         else if (a_rParameterXmlNode.Name == "EndOffsetFromBaseTop")
         {
-            endOffsetFromBaseTop = float.Parse(a_rParameterXmlNode.InnerText);
+            endOffsetFromBaseTop = float.Parse(a_rParameterXmlNode.InnerText, CultureInfo.InvariantCulture);
         }
         else if (a_rParameterXmlNode.Name == "SpaceBetweenGirtOnBase")
         {
-            spaceBetweenGirtOnBase = float.Parse(a_rParameterXmlNode.InnerText);
+            spaceBetweenGirtOnBase = float.Parse(a_rParameterXmlNode.InnerText, CultureInfo.InvariantCulture);
         }
         else if (a_rParameterXmlNode.Name == "SpaceBetweenGirtOverTheBase")
         {
-            spaceBetweenGirtOverTheBase = float.Parse(a_rParameterXmlNode.InnerText);
+            spaceBetweenGirtOverTheBase = float.Parse(a_rParameterXmlNode.InnerText, CultureInfo.InvariantCulture);
         }
         else if (a_rParameterXmlNode.Name == "SpaceBetweenGirtOnRoof")
         {
-            spaceBetweenGirtOnRoof = float.Parse(a_rParameterXmlNode.InnerText);
+            spaceBetweenGirtOnRoof = float.Parse(a_rParameterXmlNode.InnerText, CultureInfo.InvariantCulture);
         }
         else if (a_rParameterXmlNode.Name == "AttachedGirtThickness")
         {
-            attachedGirtThickness = float.Parse(a_rParameterXmlNode.InnerText);
+            attachedGirtThickness = float.Parse(a_rParameterXmlNode.InnerText, CultureInfo.InvariantCulture);
         }
         else
             return false;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using System.Xml;
 
 
@@ -65,9 +66,8 @@ public class Parameters_WindowRow : XmlParametersContainer
         }
         else if (a_rParameterXmlNode.Name == "MinimumWindowSpacing")
         {
-            // float.Parse uses the current culture, so the decimal separator in the XML must match
-            // it.
-            minimumWindowSpacing = float.Parse(a_rParameterXmlNode.InnerText);
+            // The XML's decimal separator is a dot, whatever the current culture.
+            minimumWindowSpacing = float.Parse(a_rParameterXmlNode.InnerText, CultureInfo.InvariantCulture);
         }
         else
         {

@@ -205,7 +205,8 @@ public static class ProjectFileSystem
 
         // change project file
         PlayerPrefs.SetString(a_oNewFileName, PlayerPrefs.GetString(a_oOldFileName));
-        PlayerPrefs.DeleteKey(a_oOldFileName);
+        if (a_oNewFileName != a_oOldFileName)
+            PlayerPrefs.DeleteKey(a_oOldFileName);
     }
 
     private static string SeparateFileNameFromIndex(string a_oIndexedFileName)

@@ -19,7 +19,7 @@ public class SelectableColorRenderer : AccessoryComponent
 		// The own selectableColors field wins; the accessoryRenderer's accessory colours are only
 		// a fallback.
 		m_rSelectableColors = selectableColors;
-		if( m_rSelectableColors == null )
+		if( m_rSelectableColors == null && accessoryRenderer != null )
 		{
 			Accessory accessory = accessoryRenderer.Accessory;
 			if( accessory != null )

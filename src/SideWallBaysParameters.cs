@@ -936,7 +936,7 @@ public class BuildingShapeAndDimensions : MonoBehaviour
   {
     // In edit mode a repeated Awake just re-registers. Only in play mode is a second instance
     // destroyed.
-    if ( ms_oInstance != this )
+    if ( ms_oInstance == null || !Application.isPlaying )
     {
       ms_oInstance = this;
     }

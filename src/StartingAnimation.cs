@@ -125,10 +125,16 @@ public class StartingAnimation : MonoBehaviour
     }      
     private void PlayAnimationToBeginning()
     {        
+        // As in the forward play, a zero or negative duration jumps straight to the beginning.
+        if (duration <= 0.0f)
+        {
+            GoToAndStopToAnimationBeginning() ;
+            return ;
+        }
+
         AnimationState l_oState = animation[animation.clip.name];
         animation.Play();
-        // Negative speed plays the clip backward. Unlike the forward play, duration has no zero
-        // check here.
+        // Negative speed plays the clip backward.
         l_oState.speed = -l_oState.length / duration;   
     }    
 }

@@ -95,6 +95,21 @@ public class BuildingTests
         Assert.Equal(EBracedBayType.Left, l_oFront[0].BracedBayType);
         Assert.Equal(EBracedBayType.Right, l_oFront.Last().BracedBayType);
         Assert.Equal((int)(Building.Length / Building.RoofPanelWidth), Surface(ESurface.RoofLeft).Panels.PanelCount);
+
+        // A side wall of a single bay braces that bay.
+        Building.shapeAndDimensions.sideWallBaysParameters.sideWallBayCount = 1;
+        Spacings.Clear();
+        Spacings.Add(Building.Length);
+        Assert.DoesNotContain("Exception", World.Log(() => World.Run(0.1f)));
+        Assert.True(Surface(ESurface.Right).Bays.BayList.Single().Braced);
+
+        // A second building wakes and is destroyed; the first stays the instance.
+        BuildingShapeAndDimensions l_rBuilding = Building;
+        BuildingShapeAndDimensions l_rDuplicate = new GameObject("Duplicate").AddComponent<BuildingShapeAndDimensions>();
+        Assert.Same(l_rBuilding, Building);
+        World.Run(0.1f);
+        Assert.True(l_rDuplicate == null);
+        Assert.Same(l_rBuilding, Building);
     }
 
     [Fact]

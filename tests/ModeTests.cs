@@ -91,13 +91,18 @@ public class ModeTests
         int l_iStartingBegins = 0;
         Action l_oCount = () => l_iStartingBegins++;
         ModeManager.onStartingModeBegin += l_oCount;
+        ModeManager.onStartingModeEnd += l_oCount;
         try
         {
             l_rModeManager.PressStart();
             l_rModeManager.PressStart();
             Assert.Equal(1, l_iStartingBegins);
+            // Starting ends once on its way to Project.
+            l_rModeManager.StartingEnd();
+            Assert.Equal(2, l_iStartingBegins);
+            Assert.Equal(EModeCategory.Project, l_rModeManager.ModeCategory);
         }
-        finally { ModeManager.onStartingModeBegin -= l_oCount; }
+        finally { ModeManager.onStartingModeBegin -= l_oCount; ModeManager.onStartingModeEnd -= l_oCount; }
 
         l_rModeManager.LaunchModeCategory(EModeCategory.Dimensions);
         l_rModeManager.PressStart();

@@ -10,7 +10,12 @@ public class ParametersTests
     [Fact]
     public void EveryContainerHoldsTheShippedParametersWithoutAWarning()
     {
-        string l_oLog = World.Log(() => World.Configurator());
+        // Loaded on a system whose decimal mark is a comma.
+        System.Globalization.CultureInfo l_oCulture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        string l_oLog;
+        try { l_oLog = World.Log(() => World.Configurator()); }
+        finally { System.Globalization.CultureInfo.CurrentCulture = l_oCulture; }
         Assert.DoesNotContain("Missing xml element", l_oLog);
         Assert.DoesNotContain("Invalid or not found parameter", l_oLog);
 
@@ -50,8 +55,9 @@ public class ParametersTests
         GameObject l_rLoaderObject = new GameObject("ProjParametersLoader");
         l_rLoaderObject.SetActive(false);
         XmlParametersLoader l_rLoader = l_rLoaderObject.AddComponent<XmlParametersLoader>();
-        l_rLoader.applicationParameters = new TextAsset("<P><Girts><Bogus>1</Bogus><!-- note --><SpaceBetweenGirtOnRoof>2.5</SpaceBetweenGirtOnRoof></Girts></P>");
-        l_rLoader.xmlParametersContainers.AddRange(new XmlParametersContainer[] { Parameters_Girts.Instance, Parameters_Columns.Instance });
+        l_rLoader.applicationParameters = new TextAsset("<P><Girts><Bogus>1</Bogus><!-- note --><SpaceBetweenGirtOnRoof>2.5</SpaceBetweenGirtOnRoof></Girts>" +
+            "<Countries><Country countryName=\"Italy\" isoCode2=\"IT\"/></Countries></P>");
+        l_rLoader.xmlParametersContainers.AddRange(new XmlParametersContainer[] { Parameters_Girts.Instance, Parameters_Columns.Instance, Parameters_Countries.Instance });
 
         string l_oLog = World.Log(() => l_rLoaderObject.SetActive(true));
         Assert.Contains("Invalid or not found parameter : Bogus for " + Parameters_Girts.Instance, l_oLog);
@@ -59,5 +65,7 @@ public class ParametersTests
         Assert.DoesNotContain("#comment", l_oLog);
         Assert.Equal(2.5f, Parameters_Girts.Instance.spaceBetweenGirtOnRoof);
         Assert.Equal(l_fColumnWidth, Parameters_Columns.Instance.columnWidth);
+        // Countries loaded after their container woke are looked up too.
+        Assert.Equal("IT", Parameters_Countries.Instance.GetCountryIsoCode2("Italy"));
     }
 }

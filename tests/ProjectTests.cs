@@ -123,6 +123,8 @@ public class ProjectTests
             Assert.Equal(new[] { "Proj B", "Proj C" }, ProjectFileSystem.GetAllProjectFilePaths());
             Assert.Equal(l_oText, ProjectFileSystem.Read("Proj C", false));
             Assert.False(PlayerPrefs.HasKey("Proj A"));
+            ProjectFileSystem.RenameProjectFile("Proj C", "Proj C");
+            Assert.Equal(l_oText, ProjectFileSystem.Read("Proj C", false));
 
             ProjectFileSystem.DestroyProjectFile("Proj B");
             ProjectFileSystem.DestroyProjectFile("Proj C");

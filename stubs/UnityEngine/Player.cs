@@ -1,4 +1,5 @@
 // Stand-in for Unity's player loop: scenes, Awake/Start/Update/LateUpdate, Invoke, animations, Destroy queue, level loading.
+// An object whose destroy is pending is never started, as one destroyed in its Awake never starts in Unity.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -47,7 +48,8 @@ namespace UnityEngine
             Time.time += deltaTime;
             var l_oComponents = Sorted(ms_oComponents.ToArray()).ToArray();
             foreach (var l_oBehaviour in l_oComponents.OfType<MonoBehaviour>())
-                if (!l_oBehaviour.m_bStarted && l_oBehaviour.m_bAwoken && Runs(l_oBehaviour))
+                if (!l_oBehaviour.m_bStarted && l_oBehaviour.m_bAwoken && Runs(l_oBehaviour)
+                    && !ms_oDestroyQueue.Contains(l_oBehaviour) && !ms_oDestroyQueue.Contains(l_oBehaviour.gameObject))
                 {
                     l_oBehaviour.m_bStarted = true;
                     Send(l_oBehaviour, "Start");
