@@ -31,9 +31,9 @@ public class BayCoordinatesLabelsAlignement : MonoBehaviour
             // Takes the top of the first inter-girt area of the edited surface; the list is
             // assumed not empty.
             var fEndWallInterGirtBottom = WallFrames.Instance.GetAllInterGirtsAreas(Surface)[0].Top;
-            var eSurface = Surface;
-            var oLocalSpaceBottomRight = new Vector2(eSurface.Polygon.ComputeLocalWidth(), fEndWallInterGirtBottom);
-            Vector2 oWorldSpaceBottomRight = eSurface.Origin.TransformPoint(oLocalSpaceBottomRight);
+            var oSurface = Surface;
+            var oLocalSpaceBottomRight = new Vector2(oSurface.Polygon.ComputeLocalWidth(), fEndWallInterGirtBottom);
+            Vector2 oWorldSpaceBottomRight = oSurface.Origin.TransformPoint(oLocalSpaceBottomRight);
             var v2ViewPort = Camera.WorldToViewportPoint(oWorldSpaceBottomRight);
 
             // Never lower than viewportSpaceHeightMin, 0.25 by default, even if the girt top

@@ -102,7 +102,6 @@ public class BuildingDimensionSlider : MonoBehaviour
     /// </summary>
     private void SetSliderValue(bool a_bEchoChangeOnDimension = true)
     {
-        BuildingShapeAndDimensions lBuildingShapeAndDimensions = BuildingShapeAndDimensions.Instance;
         float lOutMin, lOutMax;
         GetDimensionMinMax(out lOutMin, out lOutMax);
         float lCurrentDimensionValue = GetCurrentDimensionValue();

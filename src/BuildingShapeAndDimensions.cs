@@ -45,7 +45,7 @@ public class BuildingShapeAndDimensions : MonoBehaviour
       // The flag is cleared as soon as any spacing breaks its dimension constraint. In that case
       // all bays are recomputed from the current length. The first and last entries are checked
       // against the extremity constraint and the rest against the inner one.
-      bool needAdjustment = true;
+      bool spacingsObeyConstraints = true;
       {
         int sideWallBaySpacingIndex = 0;
         foreach ( float sideWallBaySpacing in sideWallBaySpacings )
@@ -61,13 +61,13 @@ public class BuildingShapeAndDimensions : MonoBehaviour
           }
           if ( !dimension.ObeyConstraint( sideWallBaySpacing ) )
           {
-            needAdjustment = false;
+            spacingsObeyConstraints = false;
             break;
           }
           sideWallBaySpacingIndex++;
         }
       }
-      if ( !needAdjustment )
+      if ( !spacingsObeyConstraints )
       {
         OnSideWallLengthChange();
       }
@@ -154,7 +154,7 @@ public class BuildingShapeAndDimensions : MonoBehaviour
       {
         iInnerSideWallBayCount = 0;
       }
-      float fRadicalLength = 0.1f;
+      float fSpacingStep = 0.1f;
       float fInnerSideBaysTotalLength;
       float fInnerSideBaysSpacing;
       float fLeftSideBaySpacing;
@@ -170,11 +170,11 @@ public class BuildingShapeAndDimensions : MonoBehaviour
         // Works in whole 0.1 steps so the two extremity bays add back to the exact leftover.
         // Example: a leftover of 5.3 gives 53 steps, split 26 and 27. The odd step goes to the
         // left bay, so it gets 2.7 and the right bay gets 2.6.
-        int iLengthTotal = Mathf.RoundToInt( fExtremityBaysTotalLength / fRadicalLength );
-        int iLeftWallLength = iLengthTotal / 2;
-        int iRightWallLength = iLeftWallLength + iLengthTotal % 2;
-        fLeftSideBaySpacing = iRightWallLength * fRadicalLength;
-        fRightSideBaySpacing = iLeftWallLength * fRadicalLength;
+        int iLengthTotal = Mathf.RoundToInt( fExtremityBaysTotalLength / fSpacingStep );
+        int iRightBayStepCount = iLengthTotal / 2;
+        int iLeftBayStepCount = iRightBayStepCount + iLengthTotal % 2;
+        fLeftSideBaySpacing = iLeftBayStepCount * fSpacingStep;
+        fRightSideBaySpacing = iRightBayStepCount * fSpacingStep;
       }
       else
       {
@@ -188,7 +188,7 @@ public class BuildingShapeAndDimensions : MonoBehaviour
       // Rounds the inner spacing down to the 0.1 grid. The lost length is handed back in 0.1 steps
       // below. Example: 3 bays over 10.0 gives 3.333, floored to 3.3, leaving 0.1 in total, which
       // rounds to 1 step.
-      float fBaySpacingToUse = Mathf.FloorToInt( fInnerSideBaysSpacing / fRadicalLength ) * fRadicalLength;
+      float fBaySpacingToUse = Mathf.FloorToInt( fInnerSideBaysSpacing / fSpacingStep ) * fSpacingStep;
       sideWallBaySpacings.Clear();
       sideWallBaySpacings.Add( fLeftSideBaySpacing );
       for ( int i = 0; i < iInnerSideWallBayCount; ++i )
@@ -201,12 +201,12 @@ public class BuildingShapeAndDimensions : MonoBehaviour
       {
         fRemainsLength = 0;
       }
-      int iRemainsLength = Mathf.RoundToInt( fRemainsLength / fRadicalLength );
+      int iRemainsLength = Mathf.RoundToInt( fRemainsLength / fSpacingStep );
       // The remainder should be a whole number of 0.1 steps. This only warns when rounding pushed
       // it up by more than 0.001 steps.
-      if ( ( iRemainsLength - ( fRemainsLength / fRadicalLength ) ) > 0.001f )
+      if ( ( iRemainsLength - ( fRemainsLength / fSpacingStep ) ) > 0.001f )
       {
-        Debug.LogWarning( "Remains : " + iRemainsLength + " != " + fRemainsLength / fRadicalLength );
+        Debug.LogWarning( "Remains : " + iRemainsLength + " != " + fRemainsLength / fSpacingStep );
       }
 
       // Hands out one 0.1 step per inner bay, alternating from the outermost bays inwards: first
@@ -226,7 +226,7 @@ public class BuildingShapeAndDimensions : MonoBehaviour
         }
 
         // The offset of 1 skips the left extremity bay at index 0.
-        sideWallBaySpacings[ 1 + iIndex ] += fRadicalLength;
+        sideWallBaySpacings[ 1 + iIndex ] += fSpacingStep;
       }
     }
 
@@ -234,9 +234,9 @@ public class BuildingShapeAndDimensions : MonoBehaviour
     float ComputeSideWallLength()
     {
       float length = 0;
-      foreach ( float fBayIndex in sideWallBaySpacings )
+      foreach ( float fBaySpacing in sideWallBaySpacings )
       {
-        length += fBayIndex;
+        length += fBaySpacing;
       }
       return ( length );
     }

@@ -92,7 +92,7 @@ public class BuildingSurfaceBay : MonoBehaviour
     {
         // Arc pillars only go on the Right side wall and never on its first bay, so a wall of N
         // bays gets N-1 pillars.
-        bool bShouldCreateArcPillar = m_rSurface.surface == ESurface.Right && a_iIndex > 0;
+        bool bShouldCreateArcPillar = m_rSurface.surface == mc_eArcPillarSurfaceAnchor && a_iIndex > 0;
         if(bShouldCreateArcPillar)
         {
             if (m_rArcPillarMeshInstance == null)

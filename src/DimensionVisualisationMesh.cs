@@ -97,7 +97,7 @@ public class DimensionVisualisationMesh : BuildingShapeAndDimensionsAttribute
 
         float distance = 0;
 
-        Vector3 haextent = shapeDim.BaseExtent;
+        Vector3 halfExtent = shapeDim.BaseExtent;
         Vector3 size = shapeDim.BaseSize;
 	
         // Each case gives the arrow ends in local space and the measured value shown on the label.
@@ -105,23 +105,23 @@ public class DimensionVisualisationMesh : BuildingShapeAndDimensionsAttribute
         switch( parameters.dimensionType )
         {
             case EDimensionType.Width:
-                    // Width spans the z axis from -haextent.x to +haextent.x, but the label shows
-                    // size.x. For example, a haextent.x of 2.5 gives ends at z -2.5 and 2.5.
-                    start    = new Vector3( 0, 0, -haextent.x );
-                    end      = new Vector3( 0, 0, haextent.x  );
+                    // Width spans the z axis from -halfExtent.x to +halfExtent.x, but the label shows
+                    // size.x. For example, a halfExtent.x of 2.5 gives ends at z -2.5 and 2.5.
+                    start    = new Vector3( 0, 0, -halfExtent.x );
+                    end      = new Vector3( 0, 0, halfExtent.x  );
                     borderNormal = Vector3.right ;
                     distance = size.x;
                     break;
             case EDimensionType.Length:
-                    start    = new Vector3( haextent.x, 0, 0      );
-                    end      = new Vector3( haextent.x, 0, size.z );
+                    start    = new Vector3( halfExtent.x, 0, 0      );
+                    end      = new Vector3( halfExtent.x, 0, size.z );
                     borderNormal = Vector3.right ;
                     distance = size.z;
                     break;
 
             case EDimensionType.Height:
-                    start    = new Vector3( haextent.x, 0, 0      );
-                    end      = new Vector3( haextent.x, 0, size.y );
+                    start    = new Vector3( halfExtent.x, 0, 0      );
+                    end      = new Vector3( halfExtent.x, 0, size.y );
                     borderNormal = Vector3.right ;
                     distance = size.y;
                     break;

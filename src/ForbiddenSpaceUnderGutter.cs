@@ -44,7 +44,7 @@ public static class ForbiddenSpaceUnderGutter
             List<Vector2> l_vertices = l_oSurfaceMinusGutter.vertices;
             // The tiny upward nudge keeps the lowered vertices a hair above the exact forbidden
             // line. For example, 0.6 below a vertex at 3.0 puts it at about 2.4001.
-            Vector2 l_up = ForbiddenOffsetFromGutter_Surface + Vector2.up * 0.0001f;
+            Vector2 l_offsetFromGutter = ForbiddenOffsetFromGutter_Surface + Vector2.up * 0.0001f;
             if (a_eSurfaceType == ESurfaceType.SideWall)
             {
                 // Side walls lower vertices 1 and 2, and end walls lower 1 to 3, so the polygon's
@@ -63,7 +63,7 @@ public static class ForbiddenSpaceUnderGutter
                 // The original position is saved before offsetting, so End can put back exact
                 // values rather than re-adding the offset.
                 l_offsetedVerticesSaved.Add(l_vertices[l_iIndex]);
-                l_vertices[l_iIndex] += l_up;
+                l_vertices[l_iIndex] += l_offsetFromGutter;
             }
         }
         return l_oSurfaceMinusGutter;

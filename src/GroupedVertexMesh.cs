@@ -65,12 +65,12 @@ public class GroupedVertexMesh
 		// An index with no group is ignored silently.
 		if( vertexGroup != null )
 		{
-			foreach( GroupedVertex gammaGOElement in vertexGroup.vertices )
+			foreach( GroupedVertex groupedVertex in vertexGroup.vertices )
 			{
-				Vector3 vertexPosition = a_rTransformMatrix.MultiplyPoint( gammaGOElement.offsetFromVertexGroupOrigin );
+				Vector3 vertexPosition = a_rTransformMatrix.MultiplyPoint( groupedVertex.offsetFromVertexGroupOrigin );
 				
 				//Update final mesh vertices only (do not touch the standard mesh)
-				m_f3MeshVertices[gammaGOElement.vertexIndex] = vertexPosition;
+				m_f3MeshVertices[groupedVertex.vertexIndex] = vertexPosition;
 			}
 		}
 	}
@@ -117,7 +117,7 @@ public class GroupedVertexMesh
 	{
 		m_oVertexGroups = new List< VertexGroup >();
 		// Origins are only needed while classifying, so they are not kept.
-		List< Vector3 > m_oVertexGroupOrigins = new List<Vector3>();
+		List< Vector3 > vertexGroupOrigins = new List<Vector3>();
 		
 		int vertexIndex = 0;
 		foreach( Vector3 vertexPosition in m_f3MeshVertices )
@@ -133,12 +133,12 @@ public class GroupedVertexMesh
 				for( int i=maxVertexGroupIndex; i<=vertexGroupIndex;i++ )
 				{
 					m_oVertexGroups.Add( new VertexGroup() );
-					m_oVertexGroupOrigins.Add( a_rGetVertexGroupOriginFunction( i ) );
+					vertexGroupOrigins.Add( a_rGetVertexGroupOriginFunction( i ) );
 				}
 			}
 			
 			//Add vertex to group
-			AddVertexToGroup( vertexGroupIndex, vertexIndex, vertexPosition, m_oVertexGroupOrigins[vertexGroupIndex] );
+			AddVertexToGroup( vertexGroupIndex, vertexIndex, vertexPosition, vertexGroupOrigins[vertexGroupIndex] );
 			
 			vertexIndex ++;
 		}

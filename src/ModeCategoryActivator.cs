@@ -41,10 +41,10 @@ public class ModeCategoryActivator : MonoBehaviour
 
 	void FillDictionnary()
 	{
-		foreach(var overrideByCategory in overrideByCategory)
+		foreach(var overrideForCategory in overrideByCategory)
 		{
 			// Dictionary.Add throws if two entries name the same category.
-			m_oOverrideByCategoryDictionnary.Add(overrideByCategory.modeCategory,overrideByCategory);
+			m_oOverrideByCategoryDictionnary.Add(overrideForCategory.modeCategory,overrideForCategory);
 		}
 	}
 	

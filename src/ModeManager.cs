@@ -89,13 +89,13 @@ public class ModeManager : MonoBehaviour
 	{
 		// Clamped to 0 through 6, so stepping back from the first category relaunches it and
 		// stepping past the last relaunches the last.
-		EModeCategory newMode = (EModeCategory)Mathf.Clamp((int)m_eModeCategory -1, 0, 6);
+		EModeCategory newMode = (EModeCategory)Mathf.Clamp((int)m_eModeCategory -1, (int)EModeCategory.Splash, (int)EModeCategory.Structure);
 		LaunchModeCategory(newMode);
 	}
 
 	public void NextModeCategory()
 	{
-		EModeCategory newMode = (EModeCategory)Mathf.Clamp((int)m_eModeCategory +1, 0, 6);
+		EModeCategory newMode = (EModeCategory)Mathf.Clamp((int)m_eModeCategory +1, (int)EModeCategory.Splash, (int)EModeCategory.Structure);
 		LaunchModeCategory(newMode);
 	}
 	

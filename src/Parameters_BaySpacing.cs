@@ -35,11 +35,11 @@ public class Parameters_BaySpacing : XmlParametersContainer
     {
         get
         {
-            BuildingShapeAndDimensions oXml = BuildingShapeAndDimensions.Instance;
+            BuildingShapeAndDimensions oBuildingShapeAndDimensions = BuildingShapeAndDimensions.Instance;
             // Indexes 0 and SideWallBayCount - 1 are the two extremity bays. With a count of 1
             // both indexes point at the same bay and it is counted twice.
-            float fExtremityBaysTotalLength = oXml.GetSideWallBaySpacing(0) + oXml.GetSideWallBaySpacing(oXml.SideWallBayCount - 1);
-            return oXml.Length - fExtremityBaysTotalLength;
+            float fExtremityBaysTotalLength = oBuildingShapeAndDimensions.GetSideWallBaySpacing(0) + oBuildingShapeAndDimensions.GetSideWallBaySpacing(oBuildingShapeAndDimensions.SideWallBayCount - 1);
+            return oBuildingShapeAndDimensions.Length - fExtremityBaysTotalLength;
         }
     }
     public float DefaultInnerBaySpacing { get { return m_oCategoryBayParametersByCategory[SizeCategory.Instance.SelectedSizeCategory].sideWallBaySpacings.defaultInnerBaySpacing; } }

@@ -139,8 +139,8 @@ public class Parameters_BuildingSurfaces : XmlParametersContainer
     ColorsParameters GetColorsParameters(EPanelGenre a_ePanelGenre, EPanelType a_ePanelType)
     {
         // This relies on Roof being 0 and Wall being 1 in EPanelGenre. Each colour list must hold
-        // the roof entry first and the wall entry second.
-        int iColorsListIndex = ((int)a_ePanelGenre + 1) % 2; // 1 in case of wall, 0 in case of roof
+        // the wall entry first and the roof entry second.
+        int iColorsListIndex = ((int)a_ePanelGenre + 1) % 2; // 0 in case of wall, 1 in case of roof
 
         switch (a_ePanelType)
         {

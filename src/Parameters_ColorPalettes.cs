@@ -36,9 +36,9 @@ public class Parameters_ColorPalettes : XmlParametersContainer
 
     public ColorPalette GetColorPalette(string a_oColorPaletteName)
     {
-        ColorPalette oColorItem = null;
-        if (m_oColorPaletteByName.TryGetValue(a_oColorPaletteName, out oColorItem))
-            return oColorItem;
+        ColorPalette oColorPalette = null;
+        if (m_oColorPaletteByName.TryGetValue(a_oColorPaletteName, out oColorPalette))
+            return oColorPalette;
 
         return null;
     }

@@ -108,14 +108,14 @@ public abstract class SelectableColors : AccessoryComponent
 	{
 		get
 		{
-			List<int> s_oColors = new List<int>();
+			List<int> s_oColorValueIndices = new List<int>();
 			
 			foreach( SelectableColor color in m_oColors )
 			{
-				s_oColors.Add( color.ColorValueIndex );
+				s_oColorValueIndices.Add( color.ColorValueIndex );
 			}
 			
-			return s_oColors;
+			return s_oColorValueIndices;
 		}
 		set
 		{

@@ -88,18 +88,18 @@ public class ModeTests
         Assert.Equal(EModeCategory.Splash, l_rModeManager.ModeCategory);
         Assert.Equal(EMode.PressStart, l_rModeManager.Mode);
 
-        int l_iStartingBegins = 0;
-        Action l_oCount = () => l_iStartingBegins++;
+        int l_iStartingEvents = 0;
+        Action l_oCount = () => l_iStartingEvents++;
         ModeManager.onStartingModeBegin += l_oCount;
         ModeManager.onStartingModeEnd += l_oCount;
         try
         {
             l_rModeManager.PressStart();
             l_rModeManager.PressStart();
-            Assert.Equal(1, l_iStartingBegins);
+            Assert.Equal(1, l_iStartingEvents);
             // Starting ends once on its way to Project.
             l_rModeManager.StartingEnd();
-            Assert.Equal(2, l_iStartingBegins);
+            Assert.Equal(2, l_iStartingEvents);
             Assert.Equal(EModeCategory.Project, l_rModeManager.ModeCategory);
         }
         finally { ModeManager.onStartingModeBegin -= l_oCount; ModeManager.onStartingModeEnd -= l_oCount; }
