@@ -34,11 +34,11 @@ public class BayCoordinatesLabelsAlignement : MonoBehaviour
             var oSurface = Surface;
             var oLocalSpaceBottomRight = new Vector2(oSurface.Polygon.ComputeLocalWidth(), fEndWallInterGirtBottom);
             Vector2 oWorldSpaceBottomRight = oSurface.Origin.TransformPoint(oLocalSpaceBottomRight);
-            var v2ViewPort = Camera.WorldToViewportPoint(oWorldSpaceBottomRight);
+            var f3ViewPort = Camera.WorldToViewportPoint(oWorldSpaceBottomRight);
 
             // Never lower than viewportSpaceHeightMin, 0.25 by default, even if the girt top
             // projects lower.
-            return Mathf.Max(viewportSpaceHeightMin, v2ViewPort.y);
+            return Mathf.Max(viewportSpaceHeightMin, f3ViewPort.y);
         }
     }
     #endregion

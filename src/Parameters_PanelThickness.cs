@@ -22,9 +22,9 @@ public class PanelThickness
             {
                 // Thickness values are integers separated by "|". An empty or non-numeric part
                 // makes int.Parse throw.
-                string[] a_oPanelThicknessValues = iterXmlNode.InnerText.Split('|');
+                string[] oPanelThicknessValues = iterXmlNode.InnerText.Split('|');
 
-                foreach (string iterValueString in a_oPanelThicknessValues)
+                foreach (string iterValueString in oPanelThicknessValues)
                     oPanelThickness.panelThicknessValues.Add(int.Parse(iterValueString));
             }
         }
